@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty class.
+/// </summary>
+public class Progression {
+
+	public Progression () {
+	
+	}
+	
+
+}
