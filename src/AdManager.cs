@@ -103,7 +103,7 @@ public class AdManager : MonoBehaviour
         {
             if (StoreInventory.GetItemBalance(MinikAssets.PIC_ADS_BLOCK_ID) > 0)
                 return;
-            intersAd.TryShowInterstitial();
+            RandomProvider.showedAdLastTime = intersAd.TryShowInterstitial();
         }
     }
 }

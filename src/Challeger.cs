@@ -2,16 +2,6 @@ using UnityEngine;
 using System;
 
 //WARNING: len(currentValues)==len(startValues)==len(coeff)==len(ChallengeText)
-enum CHALLENGE
-{
-	COINS,
-	DISTANCE,
-	JUMP,
-	PLAYS,
-	TOTALCOINS,
-	TOTALJUMP,
-	TOTALDISTANCE
-}
 
 //Class to check type of challenge and calculate progress
 public class Challenger
@@ -70,7 +60,7 @@ public class Challenger
 
 	private void ResetValues()
 	{
-		currentValues[(int)CHALLENGE.JUMP]=0;
+		currentValues[(int)CHALLENGE.JUMPS]=0;
 		currentValues[(int)CHALLENGE.COINS]=0;
 		currentValues[(int)CHALLENGE.DISTANCE]=0;
 	}
@@ -111,17 +101,17 @@ public class Challenger
 	public void AddCoin(int coinCost=1)
 	{
 		currentValues[(int)CHALLENGE.COINS]+=coinCost;
-		currentValues[(int)CHALLENGE.TOTALCOINS]++;
+		currentValues[(int)CHALLENGE.TOTALCOINS]+=coinCost;
 	}
 
 	public void AddJump()
 	{
 		// Checked before the increment, so the report fires on the 101st jump of a game, once per
 		// game.
-		if (currentValues [(int)CHALLENGE.JUMP] == 100) {
+		if (currentValues [(int)CHALLENGE.JUMPS] == 100) {
 			SocialProvider.ReportJumpJump ();
 		}
-		currentValues[(int)CHALLENGE.JUMP]++;
+		currentValues[(int)CHALLENGE.JUMPS]++;
 		currentValues[(int)CHALLENGE.TOTALJUMP]++;
 	}
 

@@ -25,7 +25,7 @@ public class CrystalButton : MonoBehaviour
 
     private void Start()
     {
-        if (packType != PACKS.PACK_AD)
+        if (packType != PACKS.AD)
         {
             LoadData();
             UpdateData();
@@ -39,7 +39,7 @@ public class CrystalButton : MonoBehaviour
     void OnEnable()
     {
         // Ad Button dependence of video reward
-        if (packType == PACKS.PACK_AD)
+        if (packType == PACKS.AD)
         {
             InitAdButton();
         }

@@ -93,9 +93,9 @@ public class Jump : IGameStart
 	bool isOnGround (){
 		
 		Vector2 dir = -Vector2.up * GravitySGN();
-		// Short 0.1 ray from 1.75 below the pivot toward the ground; on flipped gravity it still
-		// starts below.
-		RaycastHit2D hit = RayCast(new Vector2(0,1.75f), 0.1f, dir);
+		// Short 0.1 ray from 1.75 below the pivot toward the ground; on flipped gravity it starts
+		// 1.75 above.
+		RaycastHit2D hit = RayCast(new Vector2(0,1.75f) * GravitySGN(), 0.1f, dir);
 
 		return hit;
 	}

@@ -190,9 +190,10 @@ public class SelectorButton : MonoBehaviour {
 					});
 					
 					break;
-				// No listener is added, so the selected button stays inert.
+				// Listeners are removed, so the selected button stays inert.
 				case MANSTATUS.SELECTED:
                     ShowMinik();
+                        button.onClick.RemoveAllListeners();
 						nameText.color = Color.black;
 			            nameText.gameObject.GetComponent<Outline>().effectColor = Color.black;
 						bgImage.sprite=selectedBg;

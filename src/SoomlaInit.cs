@@ -24,6 +24,7 @@ public class SoomlaInit : MonoBehaviour
         // which keeps handlers from being added twice.
         if (RandomProvider.isFirstTime)
         {
+            RandomProvider.isFirstTime = false;
             SoomlaStore.Initialize(new MinikAssets());
 
             StoreEvents.OnMarketPurchase += onMarketPurchase;

@@ -53,9 +53,8 @@ public class Spawner : MonoBehaviour
         // Time left in the current period, e.g. offset 1, period 3 and 5 seconds elapsed give 3 -
         // ((5 - 1) % 3) = 2.
         float rest = timePeriod - ((passed - timeOffset) % timePeriod);
-        // Before the first spawn, e.g. offset 2, period 3 and 1 second elapsed give 3 - (1 % 3) =
-        // 2.
-        float rest2 = timePeriod - (passed % timePeriod);
+        // Before the first spawn, e.g. offset 2 and 1 second elapsed give 2 - 1 = 1.
+        float rest2 = timeOffset - passed;
 
         if (passed > timeOffset)
             return rest;

@@ -84,7 +84,7 @@ public class meteor_booming : MonoBehaviour
             // Touching the hero kills it with fire and clears the area, but plays no boom sound or
             // burst.
             var manDeath = other.gameObject.GetComponentInParent<MinimanDeath>();
-            manDeath.Die(fireDeath: true, sound: true);
+            manDeath.Die(true, true);
 
             CircleDestroy();
         }
