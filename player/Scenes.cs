@@ -250,7 +250,7 @@ public static class Scenes
         challengePanel.titleText = Label("Title", challenge.transform, "");
         challengePanel.rewardText = Label("Reward", challenge.transform, "");
         Button next = Btn("ShowLoseMenu", challenge.transform, "CONTINUE", () => challengePanel.ShowLoseMenu());
-        next.onClick.AddListener(() => challenge.SetActive(false));
+        next.onClick.AddPersistentListener(() => challenge.SetActive(false));
 
         menu.rebornTextPanel = Label("RebornText", canvas, "").gameObject;
         menu.rebornTextPanel.SetActive(false);
@@ -601,7 +601,7 @@ public static class Scenes
             go.AddComponent<Text>().text = label;
         Button button = go.AddComponent<Button>();
         if (click != null)
-            button.onClick.AddListener(click);
+            button.onClick.AddPersistentListener(click);
         return button;
     }
 }
