@@ -284,7 +284,6 @@ public static class Scenes
         Btn("BuyMiniMan", dialog.transform, "BUY", () => selector.BuyMiniMan());
         Btn("HideBuyDialog", dialog.transform, "CANCEL", () => selector.HideBuyDialog());
         selector.buyDialog = dialog;
-        selector.coinsDisplay = Label("Coins", panel.transform, "");
         return selector;
     }
 

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +20,15 @@ public static class Game
         public string Screen;
         public string Log;
         public string Data;
+        /// <summary>The screen cut after each look: Looks[i] ends with the i-th look.</summary>
+        public string[] Looks;
+
+        public string[] Prefs { get { return Game.Prefs(Data); } }
+        public string[] Store { get { return Game.Store(Data); } }
     }
+
+    // What the player prints for a line it does not know; Play types one after each look.
+    const string Help = "Commands: tap, back, click NAME, wait SECONDS, look, quit\n";
 
     public static string NewDataFolder()
     {
@@ -47,10 +57,11 @@ public static class Game
         {
             var screen = player.StandardOutput.ReadToEndAsync();
             var log = player.StandardError.ReadToEndAsync();
-            player.StandardInput.Write(string.Join("\n", commands) + "\n");
+            player.StandardInput.Write(string.Join("\n", commands.Select(c => c == "look" ? c + "\n?" : c)) + "\n");
             player.StandardInput.Close();
             Assert.True(player.WaitForExit(180000), "the player did not end");
-            return new Session { Screen = screen.Result, Log = log.Result, Data = data };
+            string[] looks = screen.Result.Replace("\r\n", "\n").Split(Help);
+            return new Session { Screen = string.Concat(looks), Log = log.Result, Data = data, Looks = looks };
         }
     }
 
@@ -63,5 +74,87 @@ public static class Game
         string data = NewDataFolder();
         Environment.SetEnvironmentVariable("GAME_DATA", data);
         return data;
+    }
+
+    /// <summary>
+    /// A new save folder holding these PlayerPrefs lines ("i KEY 5", "f KEY 2.5") and store lines
+    /// ("balance ID 5", "equipped ID", "value KEY TEXT"), written as the stand-ins keep them.
+    /// </summary>
+    public static string Save(string[] prefs, params string[] store)
+    {
+        string data = NewDataFolder();
+        File.WriteAllLines(Path.Combine(data, "PlayerPrefs.txt"), prefs.Select(l => l.Replace(' ', '\t')));
+        File.WriteAllLines(Path.Combine(data, "store.txt"), store.Select(l => l.Replace(' ', '\t')));
+        return data;
+    }
+
+    /// <summary>The saved PlayerPrefs, a "type key value" line each.</summary>
+    public static string[] Prefs(string data)
+    {
+        return Lines(Path.Combine(data, "PlayerPrefs.txt"));
+    }
+
+    /// <summary>The store's saved state, a "balance id n", "equipped id" or "value key text" line each.</summary>
+    public static string[] Store(string data)
+    {
+        return Lines(Path.Combine(data, "store.txt"));
+    }
+
+    static string[] Lines(string file)
+    {
+        return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Replace('\t', ' ')).ToArray() : new string[0];
+    }
+
+    /// <summary>
+    /// Builds the player's game scene in this process on the save folder (a new one when null), as
+    /// a new start of the game: the scripts' static state of an earlier start is cleared. Runs the
+    /// first frame; returns the save folder.
+    /// </summary>
+    public static string Scene(string data = null)
+    {
+        Engine.Reset();
+        data = data ?? NewDataFolder();
+        Environment.SetEnvironmentVariable("GAME_DATA", data);
+        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static;
+        typeof(PlayerPrefs).GetField("values", Hidden).SetValue(null, null);
+        typeof(MenuManager).GetField("gameStartEvent", Hidden).SetValue(null, null);
+        typeof(Challenger).GetField("instance", Hidden).SetValue(null, null);
+        typeof(MinimanMarket).GetField("instance", Hidden).SetValue(null, null);
+        foreach (FieldInfo f in typeof(Soomla.Store.StoreEvents).GetFields())
+            f.SetValue(null, null);
+        Soomla.Store.Billing.SetPaid(false);
+        RandomProvider.isFirstTime = true;
+        RandomProvider.rebornCount = 0;
+        RandomProvider.adForReborn = false;
+        RandomProvider.adsCounter = 0;
+        RandomProvider.showedAdLastTime = false;
+        RandomProvider.sendAdData = false;
+        RandomProvider.lastTimes = null;
+        GetCoin.isMagnetActive = false;
+        Instantiator.coinChance = 35;
+        Scenes.Register();
+        Application.LoadLevel(1);
+        Engine.Frame();
+        return data;
+    }
+
+    /// <summary>
+    /// Types player commands into the scene of this process; returns what they printed.
+    /// </summary>
+    public static string Do(params string[] commands)
+    {
+        TextWriter screen = Console.Out;
+        StringWriter printed = new StringWriter();
+        Console.SetOut(printed);
+        try
+        {
+            foreach (string command in commands)
+                Program.Command(command);
+        }
+        finally
+        {
+            Console.SetOut(screen);
+        }
+        return printed.ToString();
     }
 }
