@@ -23,12 +23,11 @@ public class ElementTests
         }
     }
 
-    static readonly FieldInfo StartEvent = typeof(MenuManager).GetField("gameStartEvent", BindingFlags.NonPublic | BindingFlags.Static);
 
     [Fact]
     public void Job16_HazardsRemoveOrKillWhatTheyTouch()
     {
-        Fresh();
+        Game.Fresh();
         Probe hero = Hero<Probe>(0);
         Put("Untagged", 0, 0, true, 3, 3).AddComponent<Destroyer>();
         GameObject box = Put("GroundBox", 0), tribble = Put("Tribble", 0);
@@ -87,7 +86,7 @@ public class ElementTests
     [Fact]
     public void Job17_SwitchesChangeGravityTimeAndTheHerosMotion()
     {
-        Fresh();
+        Game.Fresh();
         jumping run = Hero<Probe>(0).GetComponentInChildren<jumping>();
         Rigidbody2D body = run.GetComponent<Rigidbody2D>();
         GameObject land = new GameObject("land");
@@ -123,10 +122,10 @@ public class ElementTests
     [Fact]
     public void Job18_SecretsTrapsAndTribblesAnswerTheHero()
     {
-        Fresh();
+        Game.Fresh();
         DistanceJoint2D joint = new GameObject("cage").AddComponent<DistanceJoint2D>();
         joint.gameObject.AddComponent<OpenCage>();
-        StartGame();
+        Game.StartGame();
         Assert.False(joint.enabled);
 
         GameObject hero = Put("Miniman", 0);
@@ -166,7 +165,7 @@ public class ElementTests
     [Fact]
     public void Job19_EffectsRunInTheScene()
     {
-        Fresh();
+        Game.Fresh();
         GameObject sensor = Put("Untagged", 0, 0, true, 2, 2);
         sensor.AddComponent<AnimationEnabler>();
         sensor.AddComponent<ShadowActivator>();
@@ -246,7 +245,7 @@ public class ElementTests
         Assert.Equal(0f, rigObj.transform.position.x);
         Assert.Equal(0f, sky.mainTextureOffset.x);
 
-        StartGame();
+        Game.StartGame();
         Engine.Run(1.6f);
         Assert.True(temp == null);
         Assert.Null(burst.GetComponent<DeathEmitter>());
@@ -273,7 +272,7 @@ public class ElementTests
     [InlineData(typeof(DeathIddqd), 0, null)]
     public void Job20_EachDeathShowsItsAnimation(Type kind, int particles, string trigger)
     {
-        Fresh();
+        Game.Fresh();
         GameObject land = new GameObject("land") { tag = "GroundBox" };
         land.AddComponent<Instantiator>().selfInverted = true;
         Transform baseBox = Child("BaseBox", Child("Base", land.transform));
@@ -310,7 +309,7 @@ public class ElementTests
     [Fact]
     public void Job21_ReverterRewindsAndTheReloadReplaysTheSameLand()
     {
-        Fresh();
+        Game.Fresh();
         RandomProvider.lastXPos = -45f;
         RandomProvider.lastLandIndexNumber = 10;
         int builds = 0;
@@ -360,7 +359,7 @@ public class ElementTests
     [Fact]
     public void Job22_HighScoreRowShowsNumberDistanceAndCharacter()
     {
-        Fresh();
+        Game.Fresh();
         GameObject row = new GameObject("row");
         row.AddComponent<RectTransform>();
         ListItem item = row.AddComponent<ListItem>();
@@ -383,7 +382,7 @@ public class ElementTests
     [Fact]
     public void DestroyerRemovesDestructiblesEvenWithGroundBoxesOff()
     {
-        Fresh();
+        Game.Fresh();
         Put("Untagged", 0, 0, true, 3, 3).AddComponent<Destroyer>().destroyGroundBox = false;
         GameObject box = Put("GroundBox", 0), debris = Put("Destructible", 0);
         Engine.Run(0.05f);
@@ -394,7 +393,7 @@ public class ElementTests
     [Fact]
     public void DeathPiroDestrBurnsOnlyWhileItsColliderIsATrigger()
     {
-        Fresh();
+        Game.Fresh();
         GameObject flame = Put("Untagged", 0, 0, false, 3, 3);
         DeathPiro_destr piro = flame.AddComponent<DeathPiro_destr>();
         piro.coll = flame.GetComponent<Collider2D>();
@@ -410,7 +409,7 @@ public class ElementTests
     [Fact]
     public void FireFlagOfDestroerPlayerReachesTheDeath()
     {
-        Fresh();
+        Game.Fresh();
         Probe burnt = Hero<Probe>(0), crushed = Hero<Probe>(20);
         Put("Untagged", 0, 0, true, 3, 3).AddComponent<Destroer_player>().isDeathByFire = true;
         Put("Untagged", 20, 0, true, 3, 3).AddComponent<Destroyer>();
@@ -425,7 +424,7 @@ public class ElementTests
     [Fact]
     public void CreatorSecretSpawnsOnceInCh()
     {
-        Fresh();
+        Game.Fresh();
         Put("Miniman", 300, 0, false, 610, 1);
         GameObject secret = Prefab("secretground");
         for (int i = 0; i < 200; i++)
@@ -441,7 +440,7 @@ public class ElementTests
     [Fact]
     public void TribbleHolderReusesFreedTribblesAndTagsOverflowDestructible()
     {
-        Fresh();
+        Game.Fresh();
         TribbleHolder holder = Holder(7f);
         var pooled = new List<GameObject>();
         for (int i = 0; i < 400; i++)
@@ -463,7 +462,7 @@ public class ElementTests
     [Fact]
     public void WindBlowsDownUnderAnInvertedPieceForDebrisAndTribbles()
     {
-        Fresh();
+        Game.Fresh();
         GameObject land = new GameObject("land");
         land.AddComponent<Instantiator>().selfInverted = true;
         GameObject wind = Put("Untagged", 0, 0, true, 4, 2);
@@ -478,7 +477,7 @@ public class ElementTests
     [Fact]
     public void WaterPushesTheHeroAndDebrisAlongTheFlow()
     {
-        Fresh();
+        Game.Fresh();
         jumping run = Hero<Probe>(1).GetComponentInChildren<jumping>();
         WaterPusher water = Put("Untagged", 0, 0, true, 8, 2).AddComponent<WaterPusher>();
         water.waterCoeff = -3f;
@@ -489,22 +488,6 @@ public class ElementTests
         Assert.Equal(1f, water.waterSplashes.transform.position.x);
         Assert.True(debris.velocity.x < 0f);
         Assert.True(tribble.velocity.x < 0f);
-    }
-
-    // A clean engine; no stale game-start handlers; the reborn statics the elements read at zero.
-    static void Fresh()
-    {
-        Game.Fresh();
-        StartEvent.SetValue(null, null);
-        RandomProvider.rebornCount = 0;
-        RandomProvider.lastXPos = 0f;
-        RandomProvider.lastLandIndexNumber = 0;
-        RandomProvider.caveLengthLeft = 0;
-    }
-
-    static void StartGame()
-    {
-        ((MenuManager.GameStartEvent)StartEvent.GetValue(null))?.Invoke();
     }
 
     static GameObject Put(string tag, float x, float y = 0f, bool trigger = false, float w = 1f, float h = 1f)

@@ -65,15 +65,49 @@ public static class Game
         }
     }
 
+    static readonly FieldInfo StartEvent = typeof(MenuManager).GetField("gameStartEvent", BindingFlags.NonPublic | BindingFlags.Static);
+
     /// <summary>
-    /// A clean engine and a fresh save folder for a test that lays out its own objects.
+    /// A clean engine on the save folder (a new one when null), with the scripts' static state of
+    /// an earlier test cleared, as at a new start of the game. Returns the save folder.
     /// </summary>
-    public static string Fresh()
+    public static string Fresh(string data = null)
     {
         Engine.Reset();
-        string data = NewDataFolder();
+        data = data ?? NewDataFolder();
         Environment.SetEnvironmentVariable("GAME_DATA", data);
+        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static;
+        typeof(PlayerPrefs).GetField("values", Hidden).SetValue(null, null);
+        StartEvent.SetValue(null, null);
+        typeof(Challenger).GetField("instance", Hidden).SetValue(null, null);
+        typeof(MinimanMarket).GetField("instance", Hidden).SetValue(null, null);
+        foreach (FieldInfo f in typeof(Soomla.Store.StoreEvents).GetFields())
+            f.SetValue(null, null);
+        Soomla.Store.Billing.SetPaid(false);
+        RandomProvider.Instance = null;
+        AdManager.Instance = null;
+        AppodealAd.Instance = null;
+        MenuManager.menuManager = null;
+        PowerUpSelectPanel.Instance = null;
+        RandomProvider.isFirstTime = true;
+        RandomProvider.rebornCount = 0;
+        RandomProvider.adForReborn = false;
+        RandomProvider.adsCounter = 0;
+        RandomProvider.showedAdLastTime = false;
+        RandomProvider.sendAdData = false;
+        RandomProvider.lastTimes = null;
+        RandomProvider.lastXPos = 0f;
+        RandomProvider.lastLandIndexNumber = 0;
+        RandomProvider.caveLengthLeft = 0;
+        GetCoin.isMagnetActive = false;
+        Instantiator.coinChance = 35;
         return data;
+    }
+
+    /// <summary>Raises MenuManager.gameStartEvent, as MenuManager.StartGame and Reborn do.</summary>
+    public static void StartGame()
+    {
+        ((MenuManager.GameStartEvent)StartEvent.GetValue(null))?.Invoke();
     }
 
     /// <summary>
@@ -112,26 +146,7 @@ public static class Game
     /// </summary>
     public static string Scene(string data = null)
     {
-        Engine.Reset();
-        data = data ?? NewDataFolder();
-        Environment.SetEnvironmentVariable("GAME_DATA", data);
-        const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Static;
-        typeof(PlayerPrefs).GetField("values", Hidden).SetValue(null, null);
-        typeof(MenuManager).GetField("gameStartEvent", Hidden).SetValue(null, null);
-        typeof(Challenger).GetField("instance", Hidden).SetValue(null, null);
-        typeof(MinimanMarket).GetField("instance", Hidden).SetValue(null, null);
-        foreach (FieldInfo f in typeof(Soomla.Store.StoreEvents).GetFields())
-            f.SetValue(null, null);
-        Soomla.Store.Billing.SetPaid(false);
-        RandomProvider.isFirstTime = true;
-        RandomProvider.rebornCount = 0;
-        RandomProvider.adForReborn = false;
-        RandomProvider.adsCounter = 0;
-        RandomProvider.showedAdLastTime = false;
-        RandomProvider.sendAdData = false;
-        RandomProvider.lastTimes = null;
-        GetCoin.isMagnetActive = false;
-        Instantiator.coinChance = 35;
+        data = Fresh(data);
         Scenes.Register();
         Application.LoadLevel(1);
         Engine.Frame();

@@ -135,7 +135,7 @@ public class RuleTests
     {
         Fresh();
         Challenger challenge = NewChallenger(0, CHALLENGE.JUMPS);
-        StartGame();
+        Game.StartGame();
         challenge.AddJump();
         challenge.AddJump();
         challenge.AddJump();
@@ -143,10 +143,10 @@ public class RuleTests
         challenge.AddCoin();
         challenge.AddPlay();
         RandomProvider.rebornCount = 1;
-        StartGame();
+        Game.StartGame();
         Assert.Equal(3, challenge.Progress());
         RandomProvider.rebornCount = 0;
-        StartGame();
+        Game.StartGame();
         Assert.Equal(0, challenge.Progress());
         Assert.False(challenge.isChallengeComplite());
 
@@ -446,7 +446,7 @@ public class RuleTests
         jump.jumpforse = 12f;
         jump.jumpSounds = new[] { new AudioClip() };
         Engine.Run(0.2f);
-        StartGame();
+        Game.StartGame();
         Engine.Run(0.2f);
 
         Tap();
@@ -496,27 +496,6 @@ public class RuleTests
     private static void Fresh(bool store = true)
     {
         Game.Fresh();
-        RandomProvider.Instance = null;
-        RandomProvider.rebornCount = 0;
-        RandomProvider.adForReborn = false;
-        RandomProvider.adsCounter = 0;
-        RandomProvider.sendAdData = false;
-        RandomProvider.showedAdLastTime = false;
-        RandomProvider.isFirstTime = true;
-        AdManager.Instance = null;
-        AppodealAd.Instance = null;
-        MenuManager.menuManager = null;
-        PowerUpSelectPanel.Instance = null;
-        SetStatic(typeof(Challenger), "instance", null);
-        SetStatic(typeof(MinimanMarket), "instance", null);
-        SetStatic(typeof(MenuManager), "gameStartEvent", null);
-        StoreEvents.OnCurrencyBalanceChanged = null;
-        StoreEvents.OnGoodBalanceChanged = null;
-        StoreEvents.OnItemPurchased = null;
-        StoreEvents.OnMarketPurchase = null;
-        StoreEvents.OnSoomlaStoreInitialized = null;
-        StoreEvents.OnRestoreTransactionsFinished = null;
-        Billing.SetPaid(false);
         if (store)
         {
             SoomlaStore.Initialize(new MinikAssets());
@@ -526,13 +505,6 @@ public class RuleTests
     private static void SetStatic(Type type, string name, object value)
     {
         type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
-    }
-
-    /// <summary>Raises MenuManager.gameStartEvent, as StartGame and Reborn do.</summary>
-    private static void StartGame()
-    {
-        FieldInfo field = typeof(MenuManager).GetField("gameStartEvent", BindingFlags.Static | BindingFlags.NonPublic);
-        ((MenuManager.GameStartEvent)field.GetValue(null))?.Invoke();
     }
 
     private static void Tap()
