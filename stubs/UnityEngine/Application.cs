@@ -82,7 +82,6 @@ namespace UnityEngine
 
         public static void LogFormat(string format, params object[] args) => Console.Error.WriteLine(format, args);
 
-        public static void LogWarning(object message) => Console.Error.WriteLine(message ?? "Null");
 
         public static void LogError(object message) => Console.Error.WriteLine(message ?? "Null");
     }
@@ -145,7 +144,6 @@ namespace UnityEngine
             Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture));
         }
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void DeleteAll()
         {

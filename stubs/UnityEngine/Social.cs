@@ -33,8 +33,8 @@ namespace UnityEngine
             public void Authenticate(Action<bool> callback) { callback?.Invoke(false); }
             public void ReportScore(long score, string board, Action<bool> callback) { callback?.Invoke(false); }
             public void ReportProgress(string achievementID, double progress, Action<bool> callback) { callback?.Invoke(false); }
-            public void ShowAchievementsUI() { }
-            public void ShowLeaderboardUI() { }
+            public void ShowAchievementsUI() { Debug.Log("Social: not signed in, no achievements UI"); }
+            public void ShowLeaderboardUI() { Debug.Log("Social: not signed in, no leaderboard UI"); }
         }
 
         public static ISocialPlatform Active { get; set; } = new Local();

@@ -18,7 +18,6 @@ namespace UnityEngine.Events
 
         public void AddPersistentListener(UnityAction call) => persistent.Add(call);
 
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
 
         public void RemoveAllListeners() => listeners.Clear();
 

@@ -7,7 +7,6 @@ namespace AppodealAds.Unity.Api
 {
     public class Appodeal
     {
-        public const int INTERSTITIAL = 1;
         public const int REWARDED_VIDEO = 128;
 
         private static int adTypes;
@@ -20,10 +19,12 @@ namespace AppodealAds.Unity.Api
 
         public static void disableNetwork(string network)
         {
+            Debug.Log("Appodeal stand-in: network " + network + " disabled");
         }
 
         public static void disableLocationPermissionCheck()
         {
+            Debug.Log("Appodeal stand-in: no location permission check");
         }
 
         public static void setRewardedVideoCallbacks(IRewardedVideoAdListener listener)
