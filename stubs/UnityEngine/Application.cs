@@ -10,7 +10,6 @@ namespace UnityEngine
     public static class Application
     {
         public static int loadedLevel { get; internal set; }
-        public static string loadedLevelName { get; internal set; } = "";
 
         /// <summary>At the end of the frame (at once when called outside a frame).</summary>
         public static void LoadLevel(int index) => Engine.RequestLoad(index, null);

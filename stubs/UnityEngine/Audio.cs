@@ -7,11 +7,10 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>PlayCount counts Play and PlayOneShot calls; LastClip is the clip last played.</summary>
+    /// <summary>PlayCount counts Play and PlayOneShot calls.</summary>
     public class AudioSource : Behaviour
     {
         [NonSerialized] public int PlayCount;
-        [NonSerialized] public AudioClip LastClip;
         [NonSerialized] bool playing;
 
         public AudioClip clip;
@@ -23,7 +22,6 @@ namespace UnityEngine
         {
             playing = true;
             PlayCount++;
-            LastClip = clip;
         }
 
         public void Stop() => playing = false;
@@ -31,7 +29,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip)
         {
             PlayCount++;
-            LastClip = clip;
         }
     }
 

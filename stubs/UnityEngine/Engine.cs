@@ -138,7 +138,6 @@ namespace UnityEngine
             Random.InitState(1);
             AudioListener.pause = false;
             Application.loadedLevel = 0;
-            Application.loadedLevelName = "";
         }
 
         internal static void RequestLoad(int index, string name)
@@ -178,7 +177,6 @@ namespace UnityEngine
                     DestroyNow(go);
             }
             Application.loadedLevel = index;
-            Application.loadedLevelName = scenes[index].name;
             built = new List<GameObject>();
             try
             {

@@ -112,7 +112,6 @@ namespace UnityEngine
             Transform t = st is RectTransform ? go.AddComponent<RectTransform>() : go.transform;
             map[st] = t;
             t.localPosition = st.localPosition;
-            t.localScale = st.localScale;
             t.eulerAngles = st.eulerAngles;
             if (parent != null)
             {

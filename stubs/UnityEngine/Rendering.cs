@@ -103,7 +103,6 @@ namespace UnityEngine
         [NonSerialized] Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
         public AnimationClip clip;
-        [NonSerialized] public bool isPlaying;
         [NonSerialized] public string LastPlayed;
 
         /// <summary>The state of the clip of that name, or null.</summary>
@@ -119,13 +118,10 @@ namespace UnityEngine
             }
         }
 
-        public bool Play() => clip != null && Play(clip.name);
-
         public bool Play(string animation)
         {
             if (this[animation] == null)
                 return false;
-            isPlaying = true;
             LastPlayed = animation;
             return true;
         }

@@ -16,7 +16,6 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get; set; }
-        public Vector3 localScale { get; set; } = Vector3.one;
         /// <summary>Kept only: Rotate adds to it, nothing turns.</summary>
         public Vector3 eulerAngles { get; set; }
 
@@ -108,7 +107,6 @@ namespace UnityEngine
             t.parentT = parentT;
             t.children = children;
             t.localPosition = localPosition;
-            t.localScale = localScale;
             t.eulerAngles = eulerAngles;
             foreach (Transform child in children)
                 child.parentT = t;

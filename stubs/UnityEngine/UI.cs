@@ -50,10 +50,7 @@ namespace UnityEngine.UI
 
     public struct ColorBlock
     {
-        public Color normalColor;
-        public Color highlightedColor;
         public Color pressedColor;
-        public Color disabledColor;
     }
 
     /// <summary>onClick is not copied by Instantiate: a copy starts with no listeners.</summary>
@@ -64,13 +61,7 @@ namespace UnityEngine.UI
         }
 
         public bool interactable = true;
-        public ColorBlock colors = new ColorBlock
-        {
-            normalColor = Color.white,
-            highlightedColor = new Color(0.96f, 0.96f, 0.96f),
-            pressedColor = new Color(0.78f, 0.78f, 0.78f),
-            disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f)
-        };
+        public ColorBlock colors = new ColorBlock { pressedColor = new Color(0.78f, 0.78f, 0.78f) };
         [NonSerialized] public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
