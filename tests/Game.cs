@@ -44,7 +44,7 @@ public static class Game
     public static Session Play(string data, params string[] commands)
     {
         data = data ?? NewDataFolder();
-        ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
+        ProcessStartInfo start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
