@@ -70,7 +70,7 @@ public static class SocialProvider
     }
 
     /// <summary>
-    /// The first start wakes up; the plays achievements follow the saved plays total.
+    /// Every start reports the wake-up achievement; the plays achievements follow the saved plays total.
     /// </summary>
     public static void ReportGameStartAchivements()
     {

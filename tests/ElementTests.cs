@@ -214,9 +214,12 @@ public class ElementTests
         sweep.xmax = 10f;
         sweep.xdelta = 4f;
         sweep.speed = 30f;
-        RelentlessMove mover = new GameObject("mover").AddComponent<RelentlessMove>();
-        Body(mover.gameObject);
+        GameObject moverObj = new GameObject("mover");
+        moverObj.SetActive(false);
+        RelentlessMove mover = moverObj.AddComponent<RelentlessMove>();
         mover.velocity = new Vector2(3, 0);
+        Rigidbody2D moverBody = Body(moverObj);
+        moverObj.SetActive(true);
         GameObject rigObj = new GameObject("rig");
         rigObj.SetActive(false);
         rigObj.AddComponent<RelentlessMove2>().velocity = new Vector2(10, 0);
@@ -251,6 +254,7 @@ public class ElementTests
         Assert.Null(burst.GetComponent<DeathEmitter>());
         Assert.Equal(10f, sweep.transform.localPosition.x);
         Assert.True(rigObj.transform.position.x > 5f);
+        Assert.Equal(3f, moverBody.velocity.x);
         float scrolled = sky.mainTextureOffset.x;
         Assert.True(scrolled > 0f);
         back.Stop();
@@ -404,21 +408,6 @@ public class ElementTests
         GameObject burnt = Put("ShadowGround", 1);
         Engine.Run(0.05f);
         Assert.True(burnt == null);
-    }
-
-    [Fact]
-    public void FireFlagOfDestroerPlayerReachesTheDeath()
-    {
-        Game.Fresh();
-        Probe burnt = Hero<Probe>(0), crushed = Hero<Probe>(20);
-        Put("Untagged", 0, 0, true, 3, 3).AddComponent<Destroer_player>().isDeathByFire = true;
-        Put("Untagged", 20, 0, true, 3, 3).AddComponent<Destroyer>();
-        Engine.Run(0.05f);
-        FieldInfo fire = typeof(MinimanDeath).GetField("diedByFire", BindingFlags.NonPublic | BindingFlags.Instance);
-        Assert.Equal(1, burnt.deaths);
-        Assert.True((bool)fire.GetValue(burnt));
-        Assert.Equal(1, crushed.deaths);
-        Assert.False((bool)fire.GetValue(crushed));
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stand-in for the Google Play Games plug-in: a plain sign-in platform, no network. Sign-in succeeds;
-// achievement and score reports are written to the log and answer true.
+// achievement and score reports are written to the log and answer whether the local user has signed in.
 using System;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -30,7 +30,7 @@ namespace GooglePlayGames
             Debug.Log("PlayGames stand-in: achievement " + achievementId + " " + progress);
             if (callback != null)
             {
-                callback(true);
+                callback(user.authenticated);
             }
         }
 
@@ -39,7 +39,7 @@ namespace GooglePlayGames
             Debug.Log("PlayGames stand-in: score " + board + " " + score);
             if (callback != null)
             {
-                callback(true);
+                callback(user.authenticated);
             }
         }
 

@@ -11,20 +11,18 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         [NonSerialized] public int PlayCount;
-        [NonSerialized] bool playing;
 
-        public AudioClip clip;
         public float volume = 1f;
-
-        public bool isPlaying { get { return playing; } }
 
         public void Play()
         {
-            playing = true;
             PlayCount++;
         }
 
-        public void Stop() => playing = false;
+        /// <summary>Nothing sounds, so there is nothing to stop.</summary>
+        public void Stop()
+        {
+        }
 
         public void PlayOneShot(AudioClip clip)
         {

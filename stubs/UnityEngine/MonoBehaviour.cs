@@ -65,12 +65,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (!(routine is null) && ReferenceEquals(routine.owner, this))
-                routine.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in Engine.coroutines)

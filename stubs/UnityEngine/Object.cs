@@ -185,10 +185,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -305,8 +301,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-
-        public bool CompareTag(string tag) => this.tag == tag;
 
         /// <summary>First active object with that name.</summary>
         public static GameObject Find(string name)

@@ -110,9 +110,6 @@ namespace UnityEngine
         public Vector2 point;
         public float distance;
 
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 

@@ -12,12 +12,6 @@ namespace UnityEngine
     {
         public Vector2 mainTextureOffset;
 
-        public Material(Material source)
-        {
-            name = source.name;
-            mainTextureOffset = source.mainTextureOffset;
-        }
-
         internal Material()
         {
         }

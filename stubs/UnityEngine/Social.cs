@@ -7,7 +7,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 
@@ -29,7 +28,6 @@ namespace UnityEngine
         sealed class Local : ISocialPlatform, ILocalUser
         {
             public ILocalUser localUser { get { return this; } }
-            public bool authenticated { get { return false; } }
             public void Authenticate(Action<bool> callback) { callback?.Invoke(false); }
             public void ReportScore(long score, string board, Action<bool> callback) { callback?.Invoke(false); }
             public void ReportProgress(string achievementID, double progress, Action<bool> callback) { callback?.Invoke(false); }

@@ -21,14 +21,10 @@ namespace Soomla.Store
 
 	public class MarketItem
 	{
-		public string ProductId;
-		public double Price;
 		public string MarketPriceAndCurrency;
 
 		public MarketItem(string productId, double price)
 		{
-			ProductId = productId;
-			Price = price;
 			MarketPriceAndCurrency = "$" + price.ToString("0.00", CultureInfo.InvariantCulture);
 		}
 	}

@@ -45,8 +45,7 @@ namespace Soomla.Store
 		}
 
 		/// <summary>
-		/// Equips an owned EquippableVG; with EquippingModel.CATEGORY the other goods of its category
-		/// are unequipped, with GLOBAL every other good.
+		/// Equips an owned EquippableVG and unequips the other goods of its category.
 		/// </summary>
 		public static void EquipVirtualGood(string goodItemId)
 		{
@@ -56,17 +55,10 @@ namespace Soomla.Store
 				Debug.Log("Soomla stand-in: cannot equip " + goodItemId + ", not an owned equippable good");
 				return;
 			}
-			if (good.Equipping == EquippableVG.EquippingModel.GLOBAL)
+			VirtualCategory category = StoreInfo.GetCategoryForVirtualGood(goodItemId);
+			if (category != null)
 			{
-				StoreStorage.Equipped.Clear();
-			}
-			else if (good.Equipping == EquippableVG.EquippingModel.CATEGORY)
-			{
-				VirtualCategory category = StoreInfo.GetCategoryForVirtualGood(goodItemId);
-				if (category != null)
-				{
-					StoreStorage.Equipped.ExceptWith(category.GoodItemIds);
-				}
+				StoreStorage.Equipped.ExceptWith(category.GoodItemIds);
 			}
 			StoreStorage.Equipped.Add(goodItemId);
 			StoreStorage.Save();

@@ -37,16 +37,22 @@ namespace Soomla.Store
 			SetBalance(Math.Max(0, GetBalance() - amount));
 		}
 
+		/// <summary>
+		/// Saves the balance and raises the balance event of a currency or a good.
+		/// </summary>
 		protected void SetBalance(int balance)
 		{
 			int added = balance - GetBalance();
 			StoreStorage.Balances[ItemId] = balance;
 			StoreStorage.Save();
-			OnBalanceChanged(balance, added);
-		}
-
-		protected virtual void OnBalanceChanged(int balance, int amountAdded)
-		{
+			if (this is VirtualCurrency currency)
+			{
+				StoreEvents.OnCurrencyBalanceChanged?.Invoke(currency, balance, added);
+			}
+			else if (this is VirtualGood good)
+			{
+				StoreEvents.OnGoodBalanceChanged?.Invoke(good, balance, added);
+			}
 		}
 	}
 
@@ -88,11 +94,6 @@ namespace Soomla.Store
 			: base(name, description, itemId)
 		{
 		}
-
-		protected override void OnBalanceChanged(int balance, int amountAdded)
-		{
-			StoreEvents.OnCurrencyBalanceChanged?.Invoke(this, balance, amountAdded);
-		}
 	}
 
 	/// <summary>
@@ -115,11 +116,6 @@ namespace Soomla.Store
 		{
 			StoreInventory.GiveItem(CurrencyItemId, amount * CurrencyAmount);
 		}
-
-		internal override void Take(int amount)
-		{
-			StoreInventory.TakeItem(CurrencyItemId, amount * CurrencyAmount);
-		}
 	}
 
 	public abstract class VirtualGood : PurchasableVirtualItem
@@ -127,11 +123,6 @@ namespace Soomla.Store
 		protected VirtualGood(string name, string description, string itemId, PurchaseType purchaseType)
 			: base(name, description, itemId, purchaseType)
 		{
-		}
-
-		protected override void OnBalanceChanged(int balance, int amountAdded)
-		{
-			StoreEvents.OnGoodBalanceChanged?.Invoke(this, balance, amountAdded);
 		}
 	}
 
@@ -168,30 +159,13 @@ namespace Soomla.Store
 	{
 		public enum EquippingModel
 		{
-			LOCAL,
-			CATEGORY,
-			GLOBAL
+			CATEGORY
 		}
-
-		public EquippingModel Equipping;
 
 		public EquippableVG(EquippingModel equippingModel, string name, string description, string itemId,
 			PurchaseType purchaseType)
 			: base(name, description, itemId, purchaseType)
 		{
-			Equipping = equippingModel;
-		}
-
-		/// <summary>
-		/// A good taken away is no longer equipped.
-		/// </summary>
-		internal override void Take(int amount)
-		{
-			if (GetBalance() - amount <= 0)
-			{
-				StoreStorage.Equipped.Remove(ItemId);
-			}
-			base.Take(amount);
 		}
 	}
 
@@ -218,23 +192,6 @@ namespace Soomla.Store
 		{
 			StoreStorage.Upgrades[GoodItemId] = ItemId;
 			base.Give(amount);
-		}
-
-		internal override void Take(int amount)
-		{
-			string current;
-			if (StoreStorage.Upgrades.TryGetValue(GoodItemId, out current) && current == ItemId)
-			{
-				if (string.IsNullOrEmpty(PrevItemId))
-				{
-					StoreStorage.Upgrades.Remove(GoodItemId);
-				}
-				else
-				{
-					StoreStorage.Upgrades[GoodItemId] = PrevItemId;
-				}
-			}
-			base.Take(amount);
 		}
 
 		protected override bool CanBuy()
