@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Soomla.Store;
+using System.Collections.Generic;
 
 /// <summary>
 /// Button for the all-characters pack: offers the market purchase until it is owned, then shows the
@@ -23,13 +24,19 @@ public class BuyAllMiniksButton : MonoBehaviour {
         bgImage = GetComponent<Image>();
 		// Any market purchase refreshes the character buttons and this button, since the pack may
 		// unlock every character.
-		StoreEvents.OnMarketPurchase += (pvi, payload, extra) =>
-		{
-            minikSelector.ResetButtonStatus();
-            UpdateData();
-		};
+		StoreEvents.OnMarketPurchase += onMarketPurchase;
         LoadData();
         UpdateData();
+    }
+
+    void onMarketPurchase(PurchasableVirtualItem pvi, string payload, Dictionary<string, string> extra)
+    {
+        minikSelector.ResetButtonStatus();
+        UpdateData();
+    }
+
+    void OnDestroy() {
+        StoreEvents.OnMarketPurchase -= onMarketPurchase;
     }
 
     void LoadData() {

@@ -16,6 +16,8 @@ public class CameraAspect : MonoBehaviour
 	private Camera camera;
 	public float lastWindowAspect;
 	private float prevSize;
+	// The shift already applied, so a later change moves only by the difference.
+	private float shifted;
 	 
 	
 	void Awake()
@@ -62,14 +64,15 @@ public class CameraAspect : MonoBehaviour
 			camera.orthographicSize = newSize;
 			var newPos = camera.transform.position;
 			deltaPos = isAbs?Mathf.Abs(newSize - oldSize) : newSize - oldSize;
-			newPos.y -=deltaPos;
+			newPos.y -=deltaPos - shifted;
 			camera.transform.position = newPos;
 
 			if (darkBottom != null && BottomDestroyer != null) {
-				darkBottom.transform.Translate (0, -deltaPos, 0f);
-				BottomDestroyer.transform.Translate (0, -deltaPos, 0f);
+				darkBottom.transform.Translate (0, shifted - deltaPos, 0f);
+				BottomDestroyer.transform.Translate (0, shifted - deltaPos, 0f);
 			}
 
+			shifted = deltaPos;
 			prevSize = newSize;
 		}  
 	}  

@@ -26,9 +26,12 @@ public class Creator : MonoBehaviour
 	void Awake () {
 
 		StoreEvents.OnSoomlaStoreInitialized
-			+= ()=>{
-			StartWDelay();
-		};
+			+= StartWDelay;
+	}
+
+	void OnDestroy()
+	{
+		StoreEvents.OnSoomlaStoreInitialized -= StartWDelay;
 	}
 
 	void Start()

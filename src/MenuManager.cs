@@ -60,10 +60,9 @@ public class MenuManager : MonoBehaviour
         ResetParameters();
         music = GameObject.FindGameObjectWithTag("Music").GetComponent<AudioSource>();
         music_menu = GameObject.FindGameObjectWithTag("Music_menu").GetComponent<AudioSource>();
-        // Plain assignment replaces any other handler on these store events, while the init event
-        // is added with +=.
-        StoreEvents.OnCurrencyBalanceChanged = onCurrencyBalanceChanged;
-        StoreEvents.OnGoodBalanceChanged = onGoodBalanceChanded;
+        // The store events are static: OnDestroy takes these handlers off again.
+        StoreEvents.OnCurrencyBalanceChanged += onCurrencyBalanceChanged;
+        StoreEvents.OnGoodBalanceChanged += onGoodBalanceChanded;
         StoreEvents.OnSoomlaStoreInitialized += UpdateDisplays;
 
         obsticleDefenceDisplayText = obsticleDefenceDisplay.GetComponentInChildren<Text>();
@@ -80,6 +79,13 @@ public class MenuManager : MonoBehaviour
         {
             UpdateDisplays();
         }
+    }
+
+    void OnDestroy()
+    {
+        StoreEvents.OnCurrencyBalanceChanged -= onCurrencyBalanceChanged;
+        StoreEvents.OnGoodBalanceChanged -= onGoodBalanceChanded;
+        StoreEvents.OnSoomlaStoreInitialized -= UpdateDisplays;
     }
 
     void Update()

@@ -48,6 +48,7 @@ public class MeteorSpawner : MonoBehaviour {
 	public float StopSpawning()
 	{
 		CancelInvoke ("SpawnEvent");
+		CancelInvoke ("SpawnMeteor");
 		float invokeTime = Time.time - startTime;
 		// E.g. offset 2, period 5, stopped 9 s in: 5-(7%5)=3 s to the next spawn.
 		float deltaTime =  timePeriod - (invokeTime - timeOffset) % timePeriod;

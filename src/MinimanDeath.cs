@@ -88,7 +88,7 @@ public class MinimanDeath : IGameStart
     {
         // Steps volume down by 0.03 every 0.1 seconds, about 3.3 seconds from full volume to
         // silence.
-        while (music.volume > 0f)
+        while (music != null && music.volume > 0f)
         {
             music.volume -= 0.03f;
             yield return new WaitForSeconds(0.1f);

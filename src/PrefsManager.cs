@@ -63,13 +63,13 @@ public class PrefsManager {
 	}
 
 	public static void ClearCoinsCheat(){
-		PlayerPrefs.SetInt (COIN, 0);
+		AddCoin (-CurrentCoinCount ());
 	}
 
 	public static int Add100CoinsCheat()
     {
 		int total = CurrentCoinCount () + 100;
-		PlayerPrefs.SetInt (COIN, total);
+		AddCoin (100);
 		return total;
 	}
 

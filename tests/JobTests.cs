@@ -188,6 +188,15 @@ public class JobTests
         Assert.DoesNotContain("CharacterSelector/MINIKS/Price", screen);
         Assert.DoesNotContain("CharacterSelector/DIABLO/Status", screen);
         Assert.DoesNotContain("CharacterSelector/SPIDY/Price", screen);
+
+        // A reload of the level leaves one handler of each on the store's static events.
+        int purchaseHandlers = StoreEvents.OnMarketPurchase.GetInvocationList().Length;
+        Application.LoadLevel(1);
+        Engine.Frame();
+        Game.Do("click ShowCharacterSelectPanel");
+        Assert.Equal(purchaseHandlers, StoreEvents.OnMarketPurchase.GetInvocationList().Length);
+        Assert.Single(StoreEvents.OnSoomlaStoreInitialized.GetInvocationList(), d => d.Target is MenuManager);
+        Assert.Contains(StoreEvents.OnGoodBalanceChanged.GetInvocationList(), d => d.Target is SoomlaInit);
     }
 
     [Fact]
@@ -361,16 +370,17 @@ public class JobTests
             "https://twitter.com/ExampleStudio/", "https://play.google.com/store/apps/details?id=com.examplestudio.traffic",
             "https://play.google.com/store/apps/details?id=com.examplestudio.thedot", "http://www.studio.example/" },
             s.Looks[1].Split('\n').Where(l => l.StartsWith("Open URL: ")).Select(l => l.Substring(10)));
+        Assert.Contains("HUD/Coins: 100", s.Looks[0]);
         string[] prefs = s.Prefs;
         Assert.DoesNotContain("i RESIMPORTED 1", prefs);
-        Assert.Contains("i CoinsCount 100", prefs);
         Assert.Contains("i SCHALLENGENUMBER 1", prefs);
 
-        // Cleared, the save is imported again at the next start, with the 100 coins.
-        s = Game.Play(s.Data, "wait 3", "look", "click ClearCoinsCheat");
-        Assert.Contains("HUD/Coins: 100", s.Screen);
-        Assert.Contains("StartPanel/ChallengeWidget/Title: CHALLENGE 2", s.Screen);
-        Assert.Contains("i CoinsCount 0", s.Prefs);
+        // Cleared, the save is imported again at the next start; the 100 coins are in the store.
+        s = Game.Play(s.Data, "wait 3", "look", "click ClearCoinsCheat", "look");
+        Assert.Contains("HUD/Coins: 100", s.Looks[0]);
+        Assert.Contains("StartPanel/ChallengeWidget/Title: CHALLENGE 2", s.Looks[0]);
+        Assert.Contains("HUD/Coins: 0", s.Looks[1]);
+        Assert.Contains("balance currency_crystal 0", s.Store);
     }
 
     /// <summary>The text that a look shows for that object path.</summary>
