@@ -227,25 +227,25 @@ public class PowerUpButton : MonoBehaviour {
 	}
 
 	private int GetPrice(){
-		PurchaseType purchIfenses;
+		PurchaseType purchaseType;
 		if (goodType == GOOD_TYPE.LIFE_TIME_UPG) {
 			if (item.GetBalance() > 0) {
 
 				var upgItem = GetNextUpgradeItem ();
 				if (upgItem != null) {
-					purchIfenses = upgItem.PurchaseType;
+					purchaseType = upgItem.PurchaseType;
 				} else {
 					return -1;
 				}
 			} else {
-				purchIfenses = item.PurchaseType;
+				purchaseType = item.PurchaseType;
 			}
 		
 		} else {
-			purchIfenses = item.PurchaseType;
+			purchaseType = item.PurchaseType;
 		}
 		// Assumes every price here is paid in a virtual item; a different purchase type throws
 		// InvalidCastException.
-		return ((PurchaseWithVirtualItem)purchIfenses).Amount;
+		return ((PurchaseWithVirtualItem)purchaseType).Amount;
 	}
 }

@@ -99,8 +99,8 @@ public class SelectorButton : MonoBehaviour {
 	}
 
 	private ManPrice GetPrice(){
-		Soomla.Store.PurchaseType purchIfenses = ((Soomla.Store.PurchasableVirtualItem)minik).PurchaseType;
-		Soomla.Store.PurchaseWithVirtualItem purchWVirt = (Soomla.Store.PurchaseWithVirtualItem)purchIfenses;
+		Soomla.Store.PurchaseType purchaseType = ((Soomla.Store.PurchasableVirtualItem)minik).PurchaseType;
+		Soomla.Store.PurchaseWithVirtualItem purchWVirt = (Soomla.Store.PurchaseWithVirtualItem)purchaseType;
 		string goodId=purchWVirt.TargetItemId;
 		int price=purchWVirt.Amount;
 

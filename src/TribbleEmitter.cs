@@ -35,10 +35,10 @@ public class TribbleEmitter : MonoBehaviour
 
     void StartEmitter()
     {
-        StartCoroutine(EmitParticle2());
+        StartCoroutine(EmitParticles());
     }
 
-    IEnumerator EmitParticle2()
+    IEnumerator EmitParticles()
     {
         // The counter is never reset, so this emitter releases 110 particles in total even if
         // triggered again.
