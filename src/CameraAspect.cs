@@ -42,7 +42,7 @@ public class CameraAspect : MonoBehaviour
 	void ChangeAspect()
 	{	
 		float perfect = 1.6f;
-		float aspect = (float)Screen.width/(float)Screen.height;
+		float aspect = (float)Screen.width/Screen.height;
 
 
 		// 1.6 (16:10) is the reference ratio: at 16:10 the size stays the same, and taller screens

@@ -54,8 +54,8 @@ public class MainMenuManager : MonoBehaviour {
         // Stored as 1 or 0; LoadSoundSettings reads it back with a default of 1, so sound is on at
         // first launch.
         PlayerPrefs.SetInt("SOUND", soundSwitch ? 1 : 0);
-        sound_off.SetActive(soundSwitch ? true : false);
-        sound_on.SetActive(!soundSwitch ? true : false);
+        sound_off.SetActive(soundSwitch);
+        sound_on.SetActive(!soundSwitch);
 
         AudioListener al = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioListener>();
         // The global AudioListener.pause mutes everything; the camera listener fetched just above

@@ -50,14 +50,11 @@ public class MeteorSpawner : MonoBehaviour {
 		CancelInvoke ("SpawnEvent");
 		CancelInvoke ("SpawnMeteor");
 		float invokeTime = Time.time - startTime;
-		// E.g. offset 2, period 5, stopped 9 s in: 5-(7%5)=3 s to the next spawn.
-		float deltaTime =  timePeriod - (invokeTime - timeOffset) % timePeriod;
-		
-		float deltaTime2 =  timeOffset - invokeTime;
 		if (invokeTime > timeOffset) {
-						return deltaTime;
+			// E.g. offset 2, period 5, stopped 9 s in: 5-(7%5)=3 s to the next spawn.
+			return timePeriod - (invokeTime - timeOffset) % timePeriod;
 		} else {
-			return deltaTime2;
+			return timeOffset - invokeTime;
 		}
 	}
 

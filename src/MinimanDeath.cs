@@ -67,11 +67,9 @@ public class MinimanDeath : IGameStart
             RandomProvider.lastTimes = new float[spawners.Length + 1];
             for (int i = 0; i < spawners.Length; i++)
             {
-                float rest = spawners[i].StopSpawning();
-                RandomProvider.lastTimes[i] = rest;
+                RandomProvider.lastTimes[i] = spawners[i].StopSpawning();
             }
-            float rest2 = metSpawner.StopSpawning();
-            RandomProvider.lastTimes[spawners.Length] = rest2;
+            RandomProvider.lastTimes[spawners.Length] = metSpawner.StopSpawning();
 
             pos.StopMovement();
             if (isMeteorDeath) SocialProvider.ReportDarwinPrize();

@@ -32,7 +32,7 @@ public class PrefsManager {
     public static bool GetMinimanBought(int index)
     {
 		// Missing key reads as 0, meaning not bought.
-		return PlayerPrefs.GetInt(MANTYPE+index.ToString (),0)==0?false:true;
+		return PlayerPrefs.GetInt(MANTYPE+index.ToString (),0)!=0;
 	}
 
     public static int HasWatchedAnAd()

@@ -16,9 +16,8 @@ public class Reverter : MonoBehaviour
         ballPos = RandomProvider.lastXPos;
         Debug.Log("ball pos: " + ballPos);
 
-        Vector3 pos = endSwitch.position;
-        // The endSwitch position is discarded; the switch is placed 140 units behind this object.
-        pos = transform.position;
+        // The switch is placed 140 units behind this object.
+        Vector3 pos = transform.position;
         pos.x -= 140f;
         endSwitch.position = pos;
 

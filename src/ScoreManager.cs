@@ -122,13 +122,12 @@ public class ScoreManager {
     private bool SaveMaxHighScore(float distance)
     {
         var lastHighScore = LoadMaxHighScore();
-        string key = EASYMODEHIGHSCORE;
 
         Debug.Log("Score: " + distance.ToString() + "  LastScore: " + lastHighScore.ToString());
     
         if (distance > lastHighScore)
         {
-            PlayerPrefs.SetFloat(key, distance);
+            PlayerPrefs.SetFloat(EASYMODEHIGHSCORE, distance);
             return true;
         }
 
@@ -137,9 +136,7 @@ public class ScoreManager {
 
 	public static float LoadMaxHighScore()
     {
-        var key = EASYMODEHIGHSCORE;
-        var score = PlayerPrefs.GetFloat(key, 0f);
-        return score;
+        return PlayerPrefs.GetFloat(EASYMODEHIGHSCORE, 0f);
     }
 
     public static float TotalDistance()

@@ -52,13 +52,10 @@ public class Spawner : MonoBehaviour
         float passed = Time.time - startTime;
         // Time left in the current period, e.g. offset 1, period 3 and 5 seconds elapsed give 3 -
         // ((5 - 1) % 3) = 2.
-        float rest = timePeriod - ((passed - timeOffset) % timePeriod);
-        // Before the first spawn, e.g. offset 2 and 1 second elapsed give 2 - 1 = 1.
-        float rest2 = timeOffset - passed;
-
         if (passed > timeOffset)
-            return rest;
-        return rest2;
+            return timePeriod - ((passed - timeOffset) % timePeriod);
+        // Before the first spawn, e.g. offset 2 and 1 second elapsed give 2 - 1 = 1.
+        return timeOffset - passed;
     }
 
     private void Spawn()

@@ -13,7 +13,7 @@ public class testtesttest : MonoBehaviour {
 	
     void GenRockTribble()
     {
-        GameObject rt = (GameObject)GameObject.Instantiate(rockTribble);
+        GameObject rt = GameObject.Instantiate(rockTribble);
         Vector2 v = Vector2.up * 20f;
         if (!fountain)
         {
