@@ -35,8 +35,8 @@ public class AppodealAd : MonoBehaviour, IRewardedVideoAdListener, IInterstitial
         string appKey = "YOUR_APPODEAL_APP_KEY";
         Appodeal.disableNetwork("mopub");
         Appodeal.disableLocationPermissionCheck();
-        // Called with an ad type mask; isLoaded and show use 1 for interstitial and 128 for
-        // rewarded video, and 129 is their sum, enabling both.
+        // Called with an ad type mask; isLoaded and show use 1 for interstitial and REWARDED_VIDEO
+        // (128) for rewarded video, and 129 is their sum, enabling both.
         Appodeal.initialize(appKey, 129);
         Appodeal.setRewardedVideoCallbacks(this);
     }
@@ -48,14 +48,14 @@ public class AppodealAd : MonoBehaviour, IRewardedVideoAdListener, IInterstitial
 
     public bool isReady()
     {
-        return Appodeal.isLoaded(128);
+        return Appodeal.isLoaded(Appodeal.REWARDED_VIDEO);
     }
 
     public bool TryShow(bool rebornAd = false)
     {
         // Stored so the finish callback knows which kind of reward to give.
         this.rebornAd = rebornAd;
-        return Appodeal.show(128);
+        return Appodeal.show(Appodeal.REWARDED_VIDEO);
     }
 
     public bool TryShowInterstitial()

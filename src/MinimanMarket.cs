@@ -10,7 +10,7 @@ public class MinimanMarket {
 	/// Index is the man index; index 0 costs 0 and is always owned. Non-coin entries are unlocked
 	/// automatically once the matching total reaches the price, never paid for.
 	/// </summary>
-	private ManPrice [] prices = new ManPrice[20]{
+	private ManPrice [] prices = new ManPrice[ManCount]{
 		new ManPrice( RESTYPE.COINS,0),
 		new ManPrice( RESTYPE.COINS,100),
 		new ManPrice( RESTYPE.COINS,100),
