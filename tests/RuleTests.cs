@@ -156,7 +156,7 @@ public class RuleTests
         Assert.Equal(1, NewChallenger(0, CHALLENGE.PLAYS).Progress());
     }
 
-    /// <summary>Guards the mend of Challenger.AddCoin (issue 6): a coin's cost counts toward the total.</summary>
+    /// <summary>Guards Challenger.AddCoin: a coin's cost counts toward the total.</summary>
     [Fact]
     public void CoinWorthTwoCountsTwoTowardTheTotalChallenge()
     {
@@ -268,7 +268,7 @@ public class RuleTests
 
     // ---- AdManager ----
 
-    /// <summary>Also guards the join of issue 4: the interstitial shown sets showedAdLastTime.</summary>
+    /// <summary>Also guards ShowNormalAd: the interstitial shown sets showedAdLastTime.</summary>
     [Fact]
     public void InterstitialEverySeventhGameNeverWithNoAdsNorARewardedAdRightAfter()
     {
@@ -290,7 +290,7 @@ public class RuleTests
 
     // ---- Spawner and MeteorSpawner ----
 
-    /// <summary>Guards the mend of Spawner.StopSpawning (issue 6): before the first spawn the time left is offset - passed.</summary>
+    /// <summary>Guards Spawner.StopSpawning: before the first spawn the time left is offset - passed.</summary>
     [Fact]
     public void SpawnersStoppedBeforeTheFirstSpawnLeaveTheRestOfTheOffset()
     {
@@ -413,9 +413,9 @@ public class RuleTests
         Assert.False(Opens(triple, panel));
     }
 
-    // ---- The other mends of issue 6 and the store join of issue 4 ----
+    // ---- Character selection, jump ray and store start-up ----
 
-    /// <summary>Guards the mend of SelectorButton.SetManStatus (issue 6): a selected character's button is inert.</summary>
+    /// <summary>Guards SelectorButton.SetManStatus: a selected character's button is inert.</summary>
     [Fact]
     public void TappingTheSelectedCharacterDoesNotRespawnTheHero()
     {
@@ -428,7 +428,7 @@ public class RuleTests
         Assert.Equal(2, s.Log.Split('\n').Count(l => l.Trim() == "Instan"));
     }
 
-    /// <summary>Guards the mend of Jump.isOnGround (issue 6): under reversed gravity the ray starts above the hero.</summary>
+    /// <summary>Guards Jump.isOnGround: under reversed gravity the ray starts above the hero.</summary>
     [Fact]
     public void JumpsComeBackOnTheCeilingUnderReversedGravity()
     {
@@ -466,7 +466,7 @@ public class RuleTests
         Assert.True(hero.transform.position.y < 10f);
     }
 
-    /// <summary>Guards the join of issue 4: the store is initialised and its handlers subscribed once.</summary>
+    /// <summary>Guards SoomlaInit.Start: the store is initialised and its handlers subscribed once.</summary>
     [Fact]
     public void ReloadedSceneDoesNotInitialiseTheStoreAgain()
     {
